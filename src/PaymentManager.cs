@@ -143,6 +143,7 @@ public class PaymentManager : SingletonMono<PaymentManager> {
 				SingletonMono<PopupManager>.instance.mPopUpComboPackManager.ButtonClose();
                 break;
 			case "com.ellebex.taporcs.combopack1":
+				Invoke("tmpComboPack1", 0.1f);
 				SingletonMono<PopupManager>.instance.mPopUpComboPackManager.ButtonClose();
 				break;
 			case "com.ellebex.taporcs.combopack2":
@@ -197,17 +198,17 @@ public class PaymentManager : SingletonMono<PaymentManager> {
 	}
 	public void tmpComboPack4()
 	{
-		SingletonMono<GoldManager>.instance.AddRainGold(SingletonMono<PopupManager>.instance.mPopUpComboPackManager.comboPack[1].ValuePerGold);
-		SingletonMono<GoldManager>.instance.AddGold(SingletonMono<PopupManager>.instance.mPopUpComboPackManager.comboPack[1].ValueFixGold * SingletonMono<PopupManager>.instance.mPopUpComboPackManager.comboPack[1].ValuePerFixGold);
-		SingletonMono<GoldManager>.instance.AddDiamond(SingletonMono<PopupManager>.instance.mPopUpComboPackManager.comboPack[1].ValueDiamond);
-		SingletonMono<GoldManager>.instance.AddRelic(SingletonMono<PopupManager>.instance.mPopUpComboPackManager.comboPack[1].ValueRelic);
+		SingletonMono<GoldManager>.instance.AddRainGold(SingletonMono<PopupManager>.instance.mPopUpComboPackManager.comboPack[4].ValuePerGold);
+		SingletonMono<GoldManager>.instance.AddGold(SingletonMono<PopupManager>.instance.mPopUpComboPackManager.comboPack[4].ValueFixGold * SingletonMono<PopupManager>.instance.mPopUpComboPackManager.comboPack[4].ValuePerFixGold);
+		SingletonMono<GoldManager>.instance.AddDiamond(SingletonMono<PopupManager>.instance.mPopUpComboPackManager.comboPack[4].ValueDiamond);
+		SingletonMono<GoldManager>.instance.AddRelic(SingletonMono<PopupManager>.instance.mPopUpComboPackManager.comboPack[4].ValueRelic);
 	}
 	public void tmpComboPack5()
 	{
-		SingletonMono<GoldManager>.instance.AddRainGold(SingletonMono<PopupManager>.instance.mPopUpComboPackManager.comboPack[3].ValuePerGold);
-		SingletonMono<GoldManager>.instance.AddGold(SingletonMono<PopupManager>.instance.mPopUpComboPackManager.comboPack[3].ValueFixGold * SingletonMono<PopupManager>.instance.mPopUpComboPackManager.comboPack[3].ValuePerFixGold);
-		SingletonMono<GoldManager>.instance.AddDiamond(SingletonMono<PopupManager>.instance.mPopUpComboPackManager.comboPack[3].ValueDiamond);
-		SingletonMono<GoldManager>.instance.AddRelic(SingletonMono<PopupManager>.instance.mPopUpComboPackManager.comboPack[3].ValueRelic);
+		SingletonMono<GoldManager>.instance.AddRainGold(SingletonMono<PopupManager>.instance.mPopUpComboPackManager.comboPack[5].ValuePerGold);
+		SingletonMono<GoldManager>.instance.AddGold(SingletonMono<PopupManager>.instance.mPopUpComboPackManager.comboPack[5].ValueFixGold * SingletonMono<PopupManager>.instance.mPopUpComboPackManager.comboPack[5].ValuePerFixGold);
+		SingletonMono<GoldManager>.instance.AddDiamond(SingletonMono<PopupManager>.instance.mPopUpComboPackManager.comboPack[5].ValueDiamond);
+		SingletonMono<GoldManager>.instance.AddRelic(SingletonMono<PopupManager>.instance.mPopUpComboPackManager.comboPack[5].ValueRelic);
 	}
 
 

@@ -13,6 +13,7 @@ public class TutorialStory : MonoBehaviour {
 		bgFade.gameObject.SetActive(true);
 		bgFade.DOFade(0,0.5f).OnComplete(() =>{DestroyBG();});
 		SingletonMono<Gameplay>.instance.GoToNewMap(false);
+		Singleton<SaveGameManager>.instance.mSGDoneTutorial = true;
 		Destroy(gameObject);
 	}
 
