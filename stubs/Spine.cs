@@ -36,9 +36,8 @@ namespace Spine {
 		public void Update (float delta) {
 			foreach (var pair in mTracks.ToList()) {
 				Track track = pair.Value;
-				bool wasDone = track.time >= 1;
 				track.time += delta;
-				if (track.loop ? track.time >= track.loops + 1 : !wasDone && track.time >= 1) {
+				if (track.time >= track.loops + 1 && (track.loop || track.loops == 0)) {
 					track.loops++;
 					if (Complete != null) Complete(this, pair.Key, track.loops);
 				}
