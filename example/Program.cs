@@ -15,16 +15,18 @@ public static class Program {
 		while ((line = Console.ReadLine()) != null && line.Trim() != "quit") {
 			string[] words = line.Trim().Split(' ');
 			GameObject target = words.Length > 1 ? GameObject.Find(words[1]) : null;
+			Button button = target != null ? target.GetComponent<Button>() : null;
 			float seconds;
 			if (words[0] == "wait" && words.Length > 1 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) {
 				for (int i = 0; i < Math.Round(seconds / FRAME); i++) Engine.Frame(FRAME);
 			} else if (words[0] == "tap") {
 				Engine.Click();
 			} else if (words[0] == "hit") {
-				if (GameObject.Find("Treasure") != null) GameObject.Find("Treasure").SendMessage("OnCollisionEnter2D", new Collision2D());
+				GameObject chest = GameObject.Find("Treasure");
+				if (chest != null) chest.SendMessage("OnCollisionEnter2D", new Collision2D());
 				else Console.WriteLine("The chest is gone.");
-			} else if (words[0] == "press" && target != null && target.GetComponent<Button>() != null) {
-				target.GetComponent<Button>().onClick.Invoke();
+			} else if (words[0] == "press" && button != null) {
+				button.onClick.Invoke();
 			} else if (words[0] == "show") {
 				Show();
 			} else {

@@ -16,9 +16,7 @@ namespace UnityEngine {
 		}
 
 		public static T FindObjectOfType<T> () where T : Object {
-			foreach (GameObject go in Engine.sObjects)
-				if (go.activeSelf && go.GetComponent<T>() != null) return go.GetComponent<T>();
-			return null;
+			return Engine.sObjects.Where(go => go.activeSelf).Select(go => go.GetComponent<T>()).FirstOrDefault(c => c != null);
 		}
 	}
 
