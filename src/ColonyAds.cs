@@ -52,10 +52,8 @@ public class ColonyAds : AdsProvider {
     {
         if (AdColony.IsVideoAvailable(zoneID))
         {
-            // The callback is stored after the show call; a finish reported before that point
-            // would find no callback.
-            AdColony.ShowVideoAd(zoneID);
             callbackvideo = afterWatch;
+            AdColony.ShowVideoAd(zoneID);
         }
         else
         {

@@ -32,6 +32,7 @@ public class TestEnemy : MonoBehaviour
 		if (Input.GetMouseButtonDown(0)) 
 		{
 			mSkeletonAnimation.state.SetAnimation(0, "hurt", false);
+			mSkeletonAnimation.state.Complete -= OnDoneHurtAnimation;
 			mSkeletonAnimation.state.Complete += OnDoneHurtAnimation;
 		}
 

@@ -36,6 +36,7 @@ public class TestMC : MonoBehaviour
 			mHitCounter = (mHitCounter + 1)%6;
 			mSkeletonAnimation.state.ClearTrack(0);
 			mSkeletonAnimation.state.SetAnimation(0, "attack_"+(mHitCounter+1).ToString(), false);
+			mSkeletonAnimation.state.Complete -= OnDoneAttackAnimation;
 			mSkeletonAnimation.state.Complete += OnDoneAttackAnimation;
 		}
 	}

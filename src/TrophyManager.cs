@@ -43,6 +43,7 @@ public class TrophyManager : Singleton<TrophyManager> {
 		if (Gameplay.sGameVersion != Singleton<SaveGameManager>.instance.mSGGameVersion) {
 			foreach (KeyValuePair<string, TropyData> pair in m_trophyRecords) {
 				CheckTrophy (pair.Key);
+				UpdateUI (pair.Key);
 			}
 		}
 	}

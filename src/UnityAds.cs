@@ -54,8 +54,8 @@ public class UnityAds : AdsProvider{
 					break;
 			}
             };
-            Advertisement.Show(null, options);
             callbackvideo = afterwatch;
+            Advertisement.Show(null, options);
         }
         else
         {

@@ -231,11 +231,13 @@ public class GameTests {
 		Wait(0.1f);
 		mLog.GetStringBuilder().Clear();
 		Engine.Click();
+		Wait(0.1f);
+		Engine.Click();
 		Wait(0.5f);
-		Assert.Equal(new[] { "Hero: attack_2", "Enemy: hurt" }, mLog.ToString().Split(Environment.NewLine, StringSplitOptions.RemoveEmptyEntries));
+		Assert.Equal(new[] { "Hero: attack_2", "Enemy: hurt", "Hero: attack_3", "Enemy: hurt" }, mLog.ToString().Split(Environment.NewLine, StringSplitOptions.RemoveEmptyEntries));
 		Wait(0.6f);
-		Assert.Contains("Hero: idle", mLog.ToString());
-		Assert.Contains("Enemy: idle", mLog.ToString());
+		Assert.Single(mLog.ToString().Split(Environment.NewLine), line => line == "Hero: idle");
+		Assert.Single(mLog.ToString().Split(Environment.NewLine), line => line == "Enemy: idle");
 	}
 
 	[Theory]
@@ -272,12 +274,13 @@ public class GameTests {
 	}
 
 	[Theory]
-	[InlineData("0.9", "BUY_IAP-7-3-0")]
-	[InlineData("1.0", "BUY_IAP-7-1-0")]
-	public void TrophiesAreCheckedAgainWhenTheGameVersionChanged (string savedVersion, string expected) {
+	[InlineData("0.9", "BUY_IAP-7-3-0", true)]
+	[InlineData("1.0", "BUY_IAP-7-1-0", false)]
+	public void TrophiesAreCheckedAgainWhenTheGameVersionChanged (string savedVersion, string expected, bool thirdStar) {
 		PlayerPrefs.SetString("TrophyDatas", "BUY_IAP-7-1-0");
 		PlayerPrefs.SetString("GameVersion", savedVersion);
 		Wait(0.1f);
 		Assert.StartsWith(expected, Singleton<TrophyManager>.instance.GetSaveString());
+		Assert.Equal(thirdStar, GameObject.Find("TrophyRow0").GetComponent<UIPopUpInfoTrophiesElement>().mStarList[2].activeSelf);
 	}
 }
