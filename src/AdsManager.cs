@@ -19,10 +19,9 @@ public class AdsManager : SingletonMono<AdsManager> {
 	/// The list order sets network priority. Vungle is left out, so Start never builds it.
 	/// </summary>
 	public AdsManager(){
-		List<LISTADS> ads=new List<AdsManager.LISTADS>();
-		ads.Add(LISTADS.UNITYADS);
-		ads.Add(LISTADS.COLONYADS);
-		mListAds=ads;
+		mListAds=new List<LISTADS>();
+		mListAds.Add(LISTADS.UNITYADS);
+		mListAds.Add(LISTADS.COLONYADS);
 		mListAvailableAds = new List<AdsProvider>();
 	}
 
@@ -31,16 +30,13 @@ public class AdsManager : SingletonMono<AdsManager> {
 		{
 			switch (i) {
 			case LISTADS.UNITYADS:
-				UnityAds u=new UnityAds ();
-				mListAvailableAds.Add (u);
+				mListAvailableAds.Add (new UnityAds ());
 				break;
 			case LISTADS.COLONYADS:
-				ColonyAds c=new ColonyAds();
-				mListAvailableAds.Add(c);
+				mListAvailableAds.Add(new ColonyAds());
 				break;
 			case LISTADS.VUNGLEADS:
-				VungleAds v=new VungleAds();
-				mListAvailableAds.Add(v);
+				mListAvailableAds.Add(new VungleAds());
 				break;
 			}
 		}
